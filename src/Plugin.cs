@@ -8,6 +8,7 @@ namespace BetterGrabPlugin
     {
         public static BetterGrabOptions Options;
         private bool IsInit;
+        private patch_Player PlayerPatch;
 
         private void OnEnable()
         {
@@ -32,7 +33,8 @@ namespace BetterGrabPlugin
                 // the grab patch twice per frame.
                 if (IsInit) return;
 
-                new patch_Player().Patch();
+                PlayerPatch = new patch_Player();
+                PlayerPatch.Patch();
 
                 //HOOKS
                 On.RainWorldGame.ShutDownProcess += RainWorldGameOnShutDownProcess;
@@ -71,7 +73,7 @@ namespace BetterGrabPlugin
 
         private void ClearMemory()
         {
-
+            PlayerPatch.ClearMemory();
         }
     }
 }

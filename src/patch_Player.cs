@@ -19,6 +19,17 @@ namespace BetterGrabPlugin
         }
 
         /// <summary>
+        /// Forgets every player's pickup windows and held keys, so a new session starts clean.
+        /// </summary>
+        public void ClearMemory()
+        {
+            wantToPickupFood = new int[4];
+            wantToPickupWeapon = new int[4];
+            foodKeyDown = new bool[4];
+            weaponKeyDown = new bool[4];
+        }
+
+        /// <summary>
         /// Runs before the game's own grab logic every frame, so a pickup made here happens before
         /// the vanilla grab code sees the hands.
         /// </summary>

@@ -146,4 +146,13 @@ public class PluginTests
         Assert.Null(Hand(1));
     }
 
+    [Fact]
+    public void ANewSessionForgetsAnArmedPickup()
+    {
+        Frame(KeyCode.V);
+        new GameSession(game);
+        Place(new EdibleItem(), 110f);
+        Frame();
+        Assert.Null(Hand(0));
+    }
 }
