@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, B, C, V }
+    public enum KeyCode { B, C, V }
 
     public struct Vector2
     {
