@@ -37,10 +37,10 @@ namespace BetterGrabPlugin
         {
             bool shortcutLeftTrigger = false, shortcutRightTrigger = false;
 
-            int num = self.playerState.playerNumber;
+            int playerNumber = self.playerState.playerNumber;
             // Triggers are read from the player's most recently used controller, and only when
             // that controller is a joystick.
-            Rewired.Controller controller = RWInput.PlayerRecentController(num, self.room.game.rainWorld);
+            Rewired.Controller controller = RWInput.PlayerRecentController(playerNumber, self.room.game.rainWorld);
 
             //Get left/right trigger buttons
             if (controller is Rewired.Joystick)
@@ -73,50 +73,50 @@ namespace BetterGrabPlugin
             if ((Input.GetKey(Plugin.Options.PickUpFood.Value) && !self.input[0].gamePad) || shortcutRightTrigger)
             {
                 //If not already pressing food key
-                if (!foodKeyDown[num])
+                if (!foodKeyDown[playerNumber])
                 {
                     //Disable weapon pickups
-                    wantToPickupWeapon[num] = 0;
+                    wantToPickupWeapon[playerNumber] = 0;
 
                     //Enable food pickup
-                    wantToPickupFood[num] = 5;
+                    wantToPickupFood[playerNumber] = 5;
                     // Only the press edge arms the 5-frame window, so holding the key does not
                     // keep re-arming it.
-                    foodKeyDown[num] = true;
+                    foodKeyDown[playerNumber] = true;
 
                     UnityEngine.Debug.Log("Slugcat wants to pick up food");
                 }
             }
-            else foodKeyDown[num] = false;
+            else foodKeyDown[playerNumber] = false;
 
             //====WEAPON PICKUP====
             //Check if weapon pickup keys are down
             if ((Input.GetKey(Plugin.Options.PickUpWeapon.Value) && !self.input[0].gamePad) || shortcutLeftTrigger)
             {
                 //If not already pressing weapon key
-                if (!weaponKeyDown[num])
+                if (!weaponKeyDown[playerNumber])
                 {
                     //Disable food pickups
-                    wantToPickupFood[num] = 0;
+                    wantToPickupFood[playerNumber] = 0;
 
                     //Enable weapon pickup
-                    wantToPickupWeapon[num] = 5;
-                    weaponKeyDown[num] = true;
+                    wantToPickupWeapon[playerNumber] = 5;
+                    weaponKeyDown[playerNumber] = true;
 
                     UnityEngine.Debug.Log("Slugcat wants to pick up weapon");
                 }
             }
-            else weaponKeyDown[num] = false;
+            else weaponKeyDown[playerNumber] = false;
 
             //Get the best object to pickup, given what the player wants
             PhysicalObject foundPickupCandidate = null;
             // If both windows were somehow set, weapons win; each fresh press clears the other
             // kind.
-            if (wantToPickupWeapon[num] > 0)
+            if (wantToPickupWeapon[playerNumber] > 0)
             {
                 foundPickupCandidate = BetterPickupCandidate(self, false, true);
             }
-            else if (wantToPickupFood[num] > 0)
+            else if (wantToPickupFood[playerNumber] > 0)
             {
                 foundPickupCandidate = BetterPickupCandidate(self, true, false);
             }
@@ -157,8 +157,8 @@ namespace BetterGrabPlugin
                         self.spearOnBack.SpearToBack(foundPickupCandidate as Spear);
                         // Clearing both windows stops a second pickup during the rest of the
                         // window.
-                        wantToPickupFood[num] = 0;
-                        wantToPickupWeapon[num] = 0;
+                        wantToPickupFood[playerNumber] = 0;
+                        wantToPickupWeapon[playerNumber] = 0;
                     }
                     else
                     {
@@ -185,8 +185,8 @@ namespace BetterGrabPlugin
                                 UnityEngine.Debug.Log("Grabbing object: " + foundPickupCandidate);
 
                                 self.SlugcatGrab(foundPickupCandidate, g);
-                                wantToPickupFood[num] = 0;
-                                wantToPickupWeapon[num] = 0;
+                                wantToPickupFood[playerNumber] = 0;
+                                wantToPickupWeapon[playerNumber] = 0;
                                 break;
                             }
                         }
@@ -195,15 +195,15 @@ namespace BetterGrabPlugin
             }
 
             //Count down the food/weapon pickup counters
-            if (wantToPickupFood[num] > 0)
+            if (wantToPickupFood[playerNumber] > 0)
             {
                 // Counting down after the search gives 5 frames of searching. Example: a press
                 // sets 5, then frames 5, 4, 3, 2, 1 search, then 0 stops.
-                wantToPickupFood[num]--;
+                wantToPickupFood[playerNumber]--;
             }
-            if (wantToPickupWeapon[num] > 0)
+            if (wantToPickupWeapon[playerNumber] > 0)
             {
-                wantToPickupWeapon[num]--;
+                wantToPickupWeapon[playerNumber]--;
             }
 
             orig(self, eu);
@@ -213,7 +213,7 @@ namespace BetterGrabPlugin
         private PhysicalObject BetterPickupCandidate(Player player, bool foodOnly = false, bool weaponsOnly = false)
         {
             PhysicalObject result = null;
-            float num = float.MaxValue;
+            float bestDistance = float.MaxValue;
             // Nearest matching object across every layer of the room; returns null if nothing
             // qualifies.
             for (int i = 0; i < player.room.physicalObjects.Length; i++)
@@ -255,18 +255,18 @@ namespace BetterGrabPlugin
                                 && (Custom.DistLess(player.bodyChunks[0].pos, physicalObject.bodyChunks[0].pos, physicalObject.bodyChunks[0].rad + 20f)
                                 || player.room.VisualContact(player.bodyChunks[0].pos, physicalObject.bodyChunks[0].pos)) && player.CanIPickThisUp(physicalObject))
                             {
-                                float num2 = UnityEngine.Vector2.Distance(player.bodyChunks[0].pos, physicalObject.bodyChunks[0].pos);
+                                float distance = UnityEngine.Vector2.Distance(player.bodyChunks[0].pos, physicalObject.bodyChunks[0].pos);
 
                                 // Objects on the side the player faces get a 10 unit bonus.
                                 // Example: 30 units ahead scores 20 and beats 25 units behind.
                                 if (physicalObject.bodyChunks[0].pos.x < player.bodyChunks[0].pos.x == player.flipDirection < 0)
                                 {
-                                    num2 -= 10f;
+                                    distance -= 10f;
                                 }
-                                if (num2 < num)
+                                if (distance < bestDistance)
                                 {
                                     result = physicalObject;
-                                    num = num2;
+                                    bestDistance = distance;
                                 }
                             }
                         }
