@@ -22,16 +22,16 @@ namespace BetterGrabPlugin
             PickUpWeapon = config.Bind("PickUpWeapon", KeyCode.C, new ConfigurableInfo("Pressing this button will pick up only nearby weapons (spears, bombs, rubbish, etc...)."));
         }
 
-        private UIelement[] UIArrPlayerKeybindds;
+        private UIelement[] UIArrPlayerKeybinds;
         public override void Initialize()
         {
-            OpTab PlayerKeybindResource = new OpTab(this, "Keybinds");
+            OpTab PlayerKeybindTab = new OpTab(this, "Keybinds");
 
-            this.Tabs = new OpTab[] { PlayerKeybindResource };
+            this.Tabs = new OpTab[] { PlayerKeybindTab };
 
             // Y values count up from the bottom of the tab, so each row sits 30 units below the
             // one before it.
-            UIArrPlayerKeybindds = new UIelement[] {
+            UIArrPlayerKeybinds = new UIelement[] {
         new OpLabel(10f, 550f, "Keybinds", true), //title
             new OpLabel(10f, 520f, "Pick Up Only Food"),
             new OpKeyBinder(PickUpFood, new Vector2(10f, 490f), new Vector2(146, 30), false, OpKeyBinder.BindController.AnyController),
@@ -40,7 +40,7 @@ namespace BetterGrabPlugin
             new OpKeyBinder(PickUpWeapon, new Vector2(10f, 430f), new Vector2(146, 30), false, OpKeyBinder.BindController.AnyController)
             };
 
-            PlayerKeybindResource.AddItems(UIArrPlayerKeybindds);
+            PlayerKeybindTab.AddItems(UIArrPlayerKeybinds);
         }
     }
 }
